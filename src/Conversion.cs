@@ -1,0 +1,59 @@
+using System;
+using System.Collections.Generic;
+using static System.Console;
+
+public static class Conversion
+{
+
+
+  /// <summary>
+  /// Appends each tuple as "Equation: a Total: b Int: c|"; the '|' separates entries and the
+  /// "Equation"/':'/'T' layout is what ValidateList parses back.
+  /// </summary>
+  public static string ConvertListToString(List<Tuple<string, string, string>> l, int count, string str)
+  {
+
+    while (true)
+    {
+      if (count > l.Count - 1)
+      {
+        return str;
+      }
+
+      Tuple<string, string, string> t = l[count];
+      string v3 = t.Item3;
+      string v2 = t.Item2;
+      string v1 = t.Item1;
+      string eq = "Equation: " + v1;
+      string tot = "Total: " + v2;
+      string toti = "Int: " + v3;
+      (l, count, str) = (l, count + 1, str + eq + " " + tot + " " + toti + "|");
+
+    }
+
+  }
+
+  public static string TrimString(string str)
+  {
+
+
+    // Removes every space so "1 + 2" becomes "1+2"; other whitespace is kept.
+    string[] words = str.Split(' ');
+
+
+
+    return $"{String.Concat(words)}";
+  }
+  /// <summary>
+  /// The type parameter and argument are never used.
+  /// </summary>
+  public static string AskForString<T>(T x)
+  {
+
+    Write("\t\t\tPlease Enter Sum: ");
+
+    string[] words = ReadLine().Split(' ');
+
+    return $"{String.Concat(words)}";
+  }
+}
