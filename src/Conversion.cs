@@ -5,6 +5,12 @@ using static System.Console;
 public static class Conversion
 {
 
+  public static int Round(double x)
+  {
+    // Halves round up, away from zero, so 2.5 shows as 3.
+    return (int)Math.Round(x, MidpointRounding.AwayFromZero);
+  }
+
 
   /// <summary>
   /// Appends each tuple as "Equation: a Total: b Int: c|"; the '|' separates entries and the

@@ -19,6 +19,37 @@ public static partial class Display
 
 
 
+  public static void DisplayInCenter(string str)
+  {
+    CenterWord(str, (BufferWidth - str.Length) / 2);
+    Write("\n");
+  }
+
+  public static void DisplayLine()
+  {
+    WriteLine(new string('-', BufferWidth));
+  }
+
+  public static void CenterCursor()
+  {
+    // What the user types next appears from the middle of the line.
+    CenterWord("", BufferWidth / 2);
+  }
+
+  public static void DisplayTemplate(string title)
+  {
+    DisplayLine();
+    DisplayInCenter(title);
+    DisplayLine();
+  }
+
+  public static void DisplayLoadingHeaders()
+  {
+    // The titles are laid in thirds of the buffer, as each loaded line is.
+    Calculator_Assignment.Handling.DisplayTask(new Tuple<string, string, string>("Equation", "Total as Float", "Total as Integer"), BufferWidth);
+    Write("\n");
+  }
+
   public static void DisplayHistory(List<Tuple<string, string, string>> historyList, int screenWidth)
   {
 

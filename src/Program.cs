@@ -5,6 +5,20 @@ using Microsoft.FSharp.Collections;
 
 public static partial class Calculator
 {
+   public static double Add(double x, double y)
+   {
+      return x+y;
+   }
+
+   public static double Multiply(double x, double y)
+   {
+      return x*y;
+   }
+
+   public static double Divide(double x, double y)
+   {
+      return x/y;
+   }
 
    public static double Subtract(double x, double y)
    {
@@ -505,5 +519,14 @@ public static partial class Calculator
       // What remains should be one number, parsed with the invariant culture to match how totals
       // were written.
       return Double.Parse(final,System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture);
+   }
+}
+
+public static class Program
+{
+   public static void Main()
+   {
+      // The one history list, shared by every menu session; the app starts in Decimal mode.
+      Calculator_Assignment.BaseProgram.RunApp(0, false, new System.Collections.Generic.List<Tuple<string, string, string>>());
    }
 }

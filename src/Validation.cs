@@ -3,6 +3,17 @@ using System;
 public static class Validation
 {
 
+  public static bool ValidateMenuOption(string option)
+  {
+    // Only the first letter counts, and it must be one the menu offers.
+    return option.Length > 0 && "ahsltq".IndexOf(option[0]) != -1;
+  }
+
+  public static bool ValidateBrackets(string str)
+  {
+    return CountBrackets(str, '(', 0, 0) == CountBrackets(str, ')', 0, 0);
+  }
+
   public static string ValidateSingleChar(string str, int count)
   {
     // Throws if count is outside the string; callers must pass an index within 0..Length-1.

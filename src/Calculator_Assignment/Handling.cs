@@ -42,6 +42,31 @@ namespace Calculator_Assignment
        // End of History
 
 
+       // Prints one entry with each value centred in its third of screenwidth, as HandleLoadFile
+       // lays out each loaded line.
+       public static void DisplayTask(Tuple<string, string, string> item, int screenwidth)
+       {
+           string[] values = { item.Item1, item.Item2, item.Item3 };
+           for (int index = 0; index < values.Length; index++)
+           {
+               int padding = ((screenwidth / 3) - values[index].Length) / 2;
+               Display.CenterWord(values[index], padding);
+               // The last column needs no remainder after it.
+               if (index < values.Length - 1)
+               {
+                   Display.CenterWord("", (screenwidth / 3) - (padding + values[index].Length));
+               }
+           }
+           Console.WriteLine("");
+       }
+
+
+       public static void WriteToFile(string path, string[] lines)
+       {
+           System.IO.File.WriteAllLines(path, lines);
+       }
+
+
        //Saving History    
        public static void HandleSaving(List<Tuple<string, string, string>> historyList)
        {

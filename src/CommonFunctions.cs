@@ -1,0 +1,10 @@
+using System;
+
+public static class CommonFunctions
+{
+
+  public static void beep()
+  {
+    Console.Beep();
+  }
+}
