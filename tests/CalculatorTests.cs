@@ -70,6 +70,14 @@ public class CalculatorTests
     Assert.Contains("Error: Path does not exist", Run("", () => Handling.HandleLoadFile(saved)));
   }
 
+  [Fact]
+  public void QuitAfterToggleEndsTheProgram()
+  {
+    // A further read would find no line left and throw.
+    string shown = Run("t\nq\n", () => BaseProgram.RunApp(0, false, new List<Tuple<string, string, string>>()));
+    Assert.Contains("(T) Toggle Display = Float", shown);
+  }
+
   [Theory]
   [InlineData("2+3*4", 14)]
   [InlineData("10/4-8/2*3", -9.5)]

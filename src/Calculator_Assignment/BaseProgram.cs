@@ -95,9 +95,10 @@ namespace Calculator_Assignment
 
                     char optionChek = option[0];
 
-                    // Quit already returned through its own frame. Every other option re-enters
-                    // the menu in the same mode.
-                    if (optionChek.Equals('q') != true)
+                    // Quit and toggle already ran their session through their own frame, so this
+                    // frame returns once it ends. Every other option re-enters the menu in the same
+                    // mode.
+                    if (optionChek.Equals('q') != true && optionChek.Equals('t') != true)
                     {
                         if (c == 0)
                         {
