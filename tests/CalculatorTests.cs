@@ -64,8 +64,8 @@ public class CalculatorTests
     string saved = Path.GetTempFileName();
     File.WriteAllLines(saved, new[] { "Equation: 2+3*4 Total: 14 Int: 14", "", "Equation: 7-9 Total: -2 Int: -2" });
     Assert.Matches(@"2\+3\*4\s*14\s*14[\s\S]*7-9\s*-2\s*-2", Run("", () => Handling.HandleLoadFile(saved)));
-    File.WriteAllLines(saved, new[] { "10 / 4", "(2+3)*(4-1)/5" });
-    Assert.Matches(@"10/4\s*2\.5\s*3[\s\S]*\(2\+3\)\*\(4-1\)/5\s*3\s*3", Run("", () => Handling.HandleLoadFile(saved)));
+    string sums = Path.Combine(AppContext.BaseDirectory, "sums.txt");
+    Assert.Matches(@"10/4\s*2\.5\s*3[\s\S]*100/8\s*12\.5\s*13", Run("", () => Handling.HandleLoadFile(sums)));
     File.Delete(saved);
     Assert.Contains("Error: Path does not exist", Run("", () => Handling.HandleLoadFile(saved)));
   }
