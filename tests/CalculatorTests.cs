@@ -37,7 +37,7 @@ public class CalculatorTests
     var history = new List<Tuple<string, string, string>>();
     string shown = Run("8/3\nq\n", () => Handling.HandleEquation(0, history));
     Assert.Contains("The Total is 3", shown);
-    Assert.Equal(History("8/3"), history);
+    Assert.Equal(new[] { Tuple.Create("8/3", "2.6666666666666665", "3") }, history);
   }
 
   [Fact]
