@@ -42,8 +42,8 @@ namespace Calculator_Assignment
        // End of History
 
 
-       // Prints one entry with each value centred in its third of screenwidth, as HandleLoadFile
-       // lays out each loaded line.
+       // Prints one entry with each value centred in its third of screenwidth, then a new line.
+       // Each column is padded out to its full third, so the next column starts at a fixed offset.
        public static void DisplayTask(Tuple<string, string, string> item, int screenwidth)
        {
            string[] values = { item.Item1, item.Item2, item.Item3 };
@@ -174,25 +174,10 @@ namespace Calculator_Assignment
                        string onlyanswer = answers[index].ToString();
                        int rounded = Conversion.Round(answers[index]);
 
-                       // Padding to center each value in its third of the screen
-                       int stringPadding = ((Console.BufferWidth / 3) - onlystring.Length) / 2;
-                       // Each value is centred in one third of the buffer. For example, with a
-                       // width of 120 and a 4-character value, the padding is (40-4)/2 = 18.
-                       int answerPadding = ((Console.BufferWidth / 3) - onlyanswer.Length) / 2;
-                       int roundedPadding = ((Console.BufferWidth / 3) - rounded.ToString().Length) / 2;
-                       // The remainder pads out the rest of the third, so the next column starts
-                       // at a fixed offset. No remainder follows the rounded column because it is
-                       // last.
-                       int stringRemainder = (Console.BufferWidth / 3) - (stringPadding + onlystring.Length);
-                       int answerRemainder = (Console.BufferWidth / 3) - (answerPadding + onlyanswer.Length);
-
-                       Display.CenterWord(onlystring, stringPadding);
-                       Display.CenterWord("", stringRemainder);
-                       Display.CenterWord(onlyanswer, answerPadding);
-                       Display.CenterWord("", answerRemainder);
-                       Display.CenterWord(rounded.ToString(), roundedPadding);
-
-                       Console.WriteLine("\n");
+                       // Each value is centred in its third of the buffer, under the headers,
+                       // with a blank line after the row.
+                       DisplayTask(new Tuple<string, string, string>(onlystring, onlyanswer, rounded.ToString()), Console.BufferWidth);
+                       Console.WriteLine("");
                    }
 
                    // The loop prints directly to the console, so there is nothing to return.
