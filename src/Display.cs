@@ -273,8 +273,8 @@ public static partial class Display
       DisplayInCenter("Please choose an option");
       CenterCursor();
       string input = ReadLine();
-      // An empty line throws here because input[0] does not exist.
-      if (input[0].Equals('T') || input[0].Equals('t'))
+      // An empty line starts with neither letter, so it flips the display as any other input does.
+      if (input.StartsWith('T') || input.StartsWith('t'))
       {
         if (toggle == 0)
           (origEquation, ansFloat, ansInt, toggle) = (origEquation, ansFloat, ansInt, 1);
@@ -282,7 +282,7 @@ public static partial class Display
           (origEquation, ansFloat, ansInt, toggle) = (origEquation, ansFloat, ansInt, 0);
         continue;
       }
-      else if (input[0].Equals('Q') || input[0].Equals('q'))
+      else if (input.StartsWith('Q') || input.StartsWith('q'))
       {
         return true;
       }

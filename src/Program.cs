@@ -174,8 +174,10 @@ public static partial class Calculator
       var total = ApplyTotal(c, startNumber, endNumber);
       string numString = equation.Substring(0, startPos);
       // The total is written with the invariant culture so that the later Double.Parse calls, also
-      // invariant, read the decimal point back the same way.
-      numString = string.Concat(numString, total.ToString(System.Globalization.CultureInfo.InvariantCulture));
+      // invariant, read the decimal point back the same way. A very large or small total is written
+      // out in full, as the sign of an exponent would be read as an operator.
+      string totalString = total.ToString(System.Globalization.CultureInfo.InvariantCulture);
+      numString = string.Concat(numString, totalString.Contains('E') ? total.ToString("F340", System.Globalization.CultureInfo.InvariantCulture) : totalString);
       numString = string.Concat(numString, oriString.Substring(endPos));
       return numString;
    }
@@ -416,9 +418,9 @@ public static partial class Calculator
             }
             else if(str[count].Equals('-'))
             {
-               // A '-' next to another '-' is part of a sign pair and is not counted as a separate
-               // operator.
-               if(!str[count-1].Equals('-') && !str[count+1].Equals('-'))
+               // The second '-' of a pair is the sign of the number after it and is not counted as
+               // a separate operator; the first one still is.
+               if(!str[count-1].Equals('-'))
                {
                   count++;
                   opCount++;

@@ -71,13 +71,13 @@ public static class Validation
       switch (c)
       {
         //Brackets need to be wrapped around a sum
-        case '(' when str[count + 1] == ')': return "Brackets and no sum!";
+        case '(' when str.Length > count + 1 && str[count + 1] == ')': return "Brackets and no sum!";
 
         //Check if nothing else before each valid character
         case '(' or ')' or '+' or '-' or '*' or '.': count++; continue;
 
         //Checks if divided by 0
-        case '/' when str[count + 1] == '0':
+        case '/' when str.Length > count + 1 && str[count + 1] == '0':
           // A zero divisor followed by a decimal point, such as "8/0.5", is allowed through.
           if (str.Length > count + 2 && str[count + 2] == '.')
           {

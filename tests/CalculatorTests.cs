@@ -35,8 +35,10 @@ public class CalculatorTests
   public void EnterEquationAddsItsTotalToHistory()
   {
     var history = new List<Tuple<string, string, string>>();
-    string shown = Run("8/3\nq\n", () => Handling.HandleEquation(0, history));
+    // An empty line at the toggle prompt flips the total like any other input.
+    string shown = Run("8/3\n\nq\n", () => Handling.HandleEquation(0, history));
     Assert.Contains("The Total is 3", shown);
+    Assert.Contains("Total = 2.6666666666666665", shown);
     Assert.Equal(new[] { Tuple.Create("8/3", "2.6666666666666665", "3") }, history);
   }
 
@@ -56,6 +58,10 @@ public class CalculatorTests
     Run(path + "\n", () => Handling.HandleSaving(History("2+3*4", "10/4")));
     Assert.Equal(new[] { "Equation: 2+3*4 Total: 14 Int: 14", "Equation: 10/4 Total: 2.5 Int: 3" }, File.ReadAllLines(path + ".txt"));
     File.Delete(path + ".txt");
+    // A folder that does not exist is reported, not shown as saved, and does not end the program.
+    string shown = Run(Path.Combine(path, "OutPut") + "\n", () => Handling.HandleSaving(History("7-9")));
+    Assert.Contains("Error: ", shown);
+    Assert.DoesNotContain("Saved to", shown);
   }
 
   [Fact]
@@ -85,6 +91,8 @@ public class CalculatorTests
   [InlineData("2*(3+(4-1))", 12)]
   [InlineData("-2*-3+1.5", 7.5)]
   [InlineData("7-9", -2)]
+  [InlineData("(5--3)*2", 16)]
+  [InlineData("1/100000*3", 0.00003)]
   public void WorkOutKeepsPrecedenceBracketsAndSigns(string sum, double total)
   {
     Assert.Equal(total, Calculator.WorkOut(sum), 10);
@@ -98,6 +106,9 @@ public class CalculatorTests
     Assert.Equal("x is not allowed", Validation.ValidateString("2x3", 0));
     Assert.Equal("You can't divide by 0", Validation.ValidateString("8/0+1", 0));
     Assert.Equal("Valid", Validation.ValidateString("8/0.5", 0));
+    // A last '/' or '(' is ValidateSingleChar's to report, as a last '*' is.
+    Assert.Equal("Valid", Validation.ValidateString("8/", 0));
+    Assert.Equal("Valid", Validation.ValidateString("2*(", 0));
     Assert.Equal("Brackets and no sum!", Validation.ValidateString("2*()+1", 0));
     Assert.False(Validation.ValidateBrackets("(1+2"));
     Assert.True(Validation.ValidateBrackets("(1+(2))"));

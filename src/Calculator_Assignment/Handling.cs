@@ -105,14 +105,14 @@ namespace Calculator_Assignment
 
 
                // The outcome text prints once the write task finishes. It runs even when the write
-               // faulted, because ContinueWith has no options.
+               // faulted, because ContinueWith has no options, and then shows the error instead.
                var task2 = task1.ContinueWith(obj => {
                    // Print outcome of Task to user
 
                    Console.Clear();
                    Display.PrintMenus(Display.Menus.SavingFile);
                    Console.WriteLine("");
-                   Display.DisplayInCenter("Saved to " + filecheck);
+                   Display.DisplayInCenter(obj.IsFaulted ? "Error: " + obj.Exception.InnerException.Message : "Saved to " + filecheck);
                    Console.WriteLine("");
                    Display.DisplayLine();
                    Display.DisplayInCenter("Press any button to return to menu");
@@ -120,9 +120,9 @@ namespace Calculator_Assignment
                    Display.CenterCursor();
                });
 
-               Task[] taskarray = { task1 };
-               // Only the write task is awaited, not task2. The caller may move on before the
-               // "Saved to" message has printed.
+               Task[] taskarray = { task2 };
+               // task2 ends after the write task, so the caller moves on only once the outcome has
+               // printed, and a failed write is shown rather than thrown.
                Task.WaitAll(taskarray);
 
 
