@@ -33,7 +33,7 @@ public static class Conversion
       string eq = "Equation: " + v1;
       string tot = "Total: " + v2;
       string toti = "Int: " + v3;
-      (l, count, str) = (l, count + 1, str + eq + " " + tot + " " + toti + "|");
+      (count, str) = (count + 1, str + eq + " " + tot + " " + toti + "|");
 
     }
 

@@ -200,7 +200,7 @@ public static partial class Display
       Write("\n");
       DisplayInCenter(str.Substring(0, count));
       Thread.Sleep(200);
-      (menu, str, count, max) = (menu, str, count + 1, max);
+      count++;
 
     }
 
@@ -224,7 +224,7 @@ public static partial class Display
       Write("\n\n\n\n\n\n\n\n\n\n");
       DisplayInCenter(str.Substring(0, count));
       Thread.Sleep(200);
-      (str, count, max) = (str, count + 1, max);
+      count++;
 
     }
 
@@ -277,9 +277,9 @@ public static partial class Display
       if (input.StartsWith('T') || input.StartsWith('t'))
       {
         if (toggle == 0)
-          (origEquation, ansFloat, ansInt, toggle) = (origEquation, ansFloat, ansInt, 1);
+          toggle = 1;
         else
-          (origEquation, ansFloat, ansInt, toggle) = (origEquation, ansFloat, ansInt, 0);
+          toggle = 0;
         continue;
       }
       else if (input.StartsWith('Q') || input.StartsWith('q'))
@@ -290,9 +290,9 @@ public static partial class Display
       {
         // Any other input also flips the display, acting the same as T.
         if (toggle == 0)
-          (origEquation, ansFloat, ansInt, toggle) = (origEquation, ansFloat, ansInt, 1);
+          toggle = 1;
         else
-          (origEquation, ansFloat, ansInt, toggle) = (origEquation, ansFloat, ansInt, 0);
+          toggle = 0;
         continue;
       }
 

@@ -113,10 +113,10 @@ public static class Validation
         return minBrackNum;
       }
       else if (str[count] == c)
-        (str, c, count, minBrackNum) = (str, c, count + 1, minBrackNum + 1);
+        (count, minBrackNum) = (count + 1, minBrackNum + 1);
 
       else
-        (str, c, count) = (str, c, count + 1);
+        count++;
 
     }
 
@@ -157,11 +157,11 @@ public static class Validation
         // Throws if there is no 'T' after the colon, because end is then -1.
         list[count] = list[count].Substring(start + 1, end - (start + 1));
 
-        (list, count) = (list, count + 1);
+        count++;
       }
-      else if (list[count].Equals("")) (list, count) = (Array.FindAll(list, x => !x.Equals("")), count);
+      else if (list[count].Equals("")) list = Array.FindAll(list, x => !x.Equals(""));
       else
-        (list, count) = (list, count + 1);
+        count++;
     }
   }
 }
