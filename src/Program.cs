@@ -108,27 +108,25 @@ public static partial class Calculator
       int endPos = str.IndexOfAny(delimChars, indexNum+2);
       if(endPos > -1)
       {
-         int endPos1 = endPos;
          string number = str.Substring(indexNum+1, endPos-(indexNum+1));
          // A closing bracket ends the operand, and the end position steps past it so the splice
          // drops the bracket too.
-         if(str[endPos1] == ')')
+         if(str[endPos] == ')')
          {
-            var endN = FSharpList<Tuple<int, string>>.Cons(new Tuple<int,string>(endPos1+1,number),FSharpList<Tuple<int,string>>.Empty);
+            var endN = FSharpList<Tuple<int, string>>.Cons(new Tuple<int,string>(endPos+1,number),FSharpList<Tuple<int,string>>.Empty);
             return endN;
          }
          else
          {
-            var endN = FSharpList<Tuple<int, string>>.Cons(new Tuple<int,string>(endPos1,number),FSharpList<Tuple<int,string>>.Empty);
+            var endN = FSharpList<Tuple<int, string>>.Cons(new Tuple<int,string>(endPos,number),FSharpList<Tuple<int,string>>.Empty);
             return endN;
          }
       }
       else
       {
          // With no delimiter to the right, the operand runs to the end of the string.
-         int endPos3 = str.Length;
          string number = str.Substring(indexNum+1);
-         var endN = FSharpList<Tuple<int, string>>.Cons(new Tuple<int,string>(endPos3,number),FSharpList<Tuple<int,string>>.Empty);
+         var endN = FSharpList<Tuple<int, string>>.Cons(new Tuple<int,string>(str.Length,number),FSharpList<Tuple<int,string>>.Empty);
          return endN;
       }
       
@@ -160,7 +158,6 @@ public static partial class Calculator
    /// </summary>
    public static string SolveEquation(int index, char c, string equation, Char[] delimChars)
    {
-      string oriString = equation;
       var start = findStartPos(index, equation, delimChars);
       var s = start[0];
       var startPos = s.Item1;
@@ -178,7 +175,7 @@ public static partial class Calculator
       // out in full, as the sign of an exponent would be read as an operator.
       string totalString = total.ToString(System.Globalization.CultureInfo.InvariantCulture);
       numString = string.Concat(numString, totalString.Contains('E') ? total.ToString("F340", System.Globalization.CultureInfo.InvariantCulture) : totalString);
-      numString = string.Concat(numString, oriString.Substring(endPos));
+      numString = string.Concat(numString, equation.Substring(endPos));
       return numString;
    }
 
@@ -229,9 +226,8 @@ public static partial class Calculator
       while(true)
       {
          var num = FindMultDivPositions(str, startSearch, endSearch);
-         var p = num;
-         var mult = p.Item1;
-         var div = p.Item2;
+         var mult = num.Item1;
+         var div = num.Item2;
 
          // Whichever of '*' and '/' comes first is applied first, so they are evaluated left to
          // right. Positions of 0 are ignored because an operator cannot start an expression.
@@ -320,9 +316,8 @@ public static partial class Calculator
       while(true)
       {
          var num = FindAddSubPositions(str, bracketStart, bracketEnd);
-         var p = num;
-         var add = p.Item1;
-         var sub = p.Item2;
+         var add = num.Item1;
+         var sub = num.Item2;
          
          // '+' and '-' are applied left to right, choosing whichever appears first.
          if(add > 0 && sub > 0 && add < sub)
@@ -451,17 +446,13 @@ public static partial class Calculator
             {
                // The search starts at 0 because inside brackets the operand text starts at index
                // 0.
-               var map = SolveMultDiv(bracketSum, "*/-+", 0, -1);
-               var s = map;
+               bracketSum = SolveMultDiv(bracketSum, "*/-+", 0, -1);
                opCount = opCount - 1;
-               bracketSum = s;
             }
             else if(bracketSum.IndexOf('+', 0) != -1 || bracketSum.IndexOf('-', 0) != - 1)
             {
-               var map = SolveAddSub(bracketSum, "-+*/", 0, -1);
-               var s = map;
+               bracketSum = SolveAddSub(bracketSum, "-+*/", 0, -1);
                opCount = opCount - 1;
-               bracketSum = s;
             }
             else
             {
@@ -480,7 +471,6 @@ public static partial class Calculator
    {
       while(true)
       {
-         string dcString = delimChars;
          //find bracket position also index of closing bracket
          var startStr = str.LastIndexOf('(');
          if(startStr != -1)
@@ -491,16 +481,11 @@ public static partial class Calculator
             // The bracket contents are solved alone and the result replaces the whole "(...)"
             // span, repeating until no '(' remains.
             int operatorsLeft = CheckForOperators(bracketStr,1,0);
-            var bracketMap = SolveInsideBrackets(bracketStr,operatorsLeft);
-            string bracketSum = bracketMap;
+            string bracketSum = SolveInsideBrackets(bracketStr,operatorsLeft);
 
             string strBeforeStrt = str.Substring(0,startStr);
             string made = strBeforeStrt + bracketSum;
-            string combineEnd = made + str.Substring(endStr+1);
-            var map = combineEnd;
-            opsLeft = 0;
-            delimChars = dcString;
-            str = map;
+            str = made + str.Substring(endStr+1);
          }
          else
          {
