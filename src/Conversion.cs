@@ -27,12 +27,9 @@ public static class Conversion
       }
 
       Tuple<string, string, string> t = l[count];
-      string v3 = t.Item3;
-      string v2 = t.Item2;
-      string v1 = t.Item1;
-      string eq = "Equation: " + v1;
-      string tot = "Total: " + v2;
-      string toti = "Int: " + v3;
+      string eq = "Equation: " + t.Item1;
+      string tot = "Total: " + t.Item2;
+      string toti = "Int: " + t.Item3;
       (count, str) = (count + 1, str + eq + " " + tot + " " + toti + "|");
 
     }
@@ -48,7 +45,7 @@ public static class Conversion
 
 
 
-    return $"{String.Concat(words)}";
+    return String.Concat(words);
   }
   /// <summary>
   /// The type parameter and argument are never used.
@@ -60,6 +57,6 @@ public static class Conversion
 
     string[] words = ReadLine().Split(' ');
 
-    return $"{String.Concat(words)}";
+    return String.Concat(words);
   }
 }

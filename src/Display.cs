@@ -14,7 +14,7 @@ public static partial class Display
     {
       Write(" ");
     }
-    Write($"{str}");
+    Write(str);
   }
 
 
@@ -143,8 +143,6 @@ public static partial class Display
 
 
     Clear();
-
-    int width = BufferWidth;
 
     switch (menuType)
     {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Calculator_Assignment;
 
 namespace Calculator_Assignment
 {
@@ -93,12 +92,10 @@ namespace Calculator_Assignment
                         RunApp(c, false, historyList); //Restart App on same conditions
                     }
 
-                    char optionChek = option[0];
-
                     // Quit and toggle already ran their session through their own frame, so this
                     // frame returns once it ends. Every other option re-enters the menu in the same
                     // mode.
-                    if (optionChek.Equals('q') != true && optionChek.Equals('t') != true)
+                    if (optionChar.Equals('q') != true && optionChar.Equals('t') != true)
                     {
                         if (c == 0)
                         {

@@ -158,7 +158,7 @@ namespace Calculator_Assignment
                FSharpFunc<Unit, Unit> taskBody = FSharpFunc<Unit, Unit>.FromConverter(unitVar0 =>
                {
                    //Trim all strings from lines
-                   string[] cleanstringarray = Microsoft.FSharp.Collections.ListModule.ToArray(Microsoft.FSharp.Collections.ArrayModule.ToList(Microsoft.FSharp.Collections.ArrayModule.Map(FSharpFunc<string, string>.FromConverter(s => Conversion.TrimString(s)), temp)));
+                   string[] cleanstringarray = Microsoft.FSharp.Collections.ArrayModule.Map(FSharpFunc<string, string>.FromConverter(s => Conversion.TrimString(s)), temp);
 
 
                    // Workout each line with Calculator and Store it in a new array
@@ -170,7 +170,7 @@ namespace Calculator_Assignment
                    for (int index = 0; index < answers.Length; index++)
                    {
                        // Filter Out The string stored at Index and its results
-                       string onlystring = cleanstringarray[index].ToString();
+                       string onlystring = cleanstringarray[index];
                        string onlyanswer = answers[index].ToString();
                        int rounded = Conversion.Round(answers[index]);
 
