@@ -155,7 +155,7 @@ namespace Calculator_Assignment
 
                // Wrapped as an F# function so the whole pipeline can be invoked as one unit on a
                // task. It returns null because Unit has no instance.
-               FSharpFunc<Unit, Unit> taskBody = FSharpFunc<Unit, Unit>.FromConverter(unitVar0 =>
+               FSharpFunc<Unit, Unit> taskBody = FSharpFunc<Unit, Unit>.FromConverter(_ =>
                {
                    //Trim all strings from lines
                    string[] cleanstringarray = Microsoft.FSharp.Collections.ArrayModule.Map(FSharpFunc<string, string>.FromConverter(s => Conversion.TrimString(s)), temp);
@@ -242,13 +242,13 @@ namespace Calculator_Assignment
            {
 
                //Validate firstCharacter is a number
-               string validnumfix = Validation.ValidateSingleChar(input, 0);
+               string firstCharCheck = Validation.ValidateSingleChar(input, 0);
 
                //Validate LastCharacter is a number
-               string validnumfix2 = Validation.ValidateSingleChar(input, (input.Length - 1));
+               string lastCharCheck = Validation.ValidateSingleChar(input, (input.Length - 1));
 
                //If First Character and Last Character are valid
-               if (validnumfix.Equals("Valid") && validnumfix2.Equals("Valid"))
+               if (firstCharCheck.Equals("Valid") && lastCharCheck.Equals("Valid"))
                {
 
                    //Recorded Sum is the inputted string
@@ -320,13 +320,13 @@ namespace Calculator_Assignment
 
                    // Show the first validation message that failed
                    string showthis;
-                   if (!validnumfix.Equals("Valid"))
+                   if (!firstCharCheck.Equals("Valid"))
                    {
-                       showthis = validnumfix;
+                       showthis = firstCharCheck;
                    } 
-                   else if (!validnumfix2.Equals("Valid"))
+                   else if (!lastCharCheck.Equals("Valid"))
                    {
-                       showthis = validnumfix2;
+                       showthis = lastCharCheck;
                    }
                    else
                    {
