@@ -126,10 +126,10 @@ public static class Validation
   public static string ValidateFileEnding(string path, string chars)
   {
 
-    // Any path containing ".txt" anywhere is left unchanged, not just one ending in it.
-    if (!path.Contains(".txt"))
+    // Any path containing chars anywhere is left unchanged, not just one ending in it.
+    if (!path.Contains(chars))
     {
-      return path + ".txt";
+      return path + chars;
     }
     return path;
 
